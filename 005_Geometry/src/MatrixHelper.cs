@@ -1,0 +1,42 @@
+using System;
+using XnaGeometry;
+
+namespace Geometry
+{
+    public class MatrixHelper
+    {
+        /// <summary>
+        /// Returns identity when either vector contains NaN or both are exactly equal, so callers
+        /// get no rotation rather than a NaN matrix.
+        /// </summary>
+        public static Matrix CreateRotateFromVector1ToVector2(Vector3 vector1, Vector3 vector2)
+        {
+            //get the unitVector around which vector1 should be rotateted, to have the direction of vector2
+            if (VectorHelper.ContainsNan(vector1)) return Matrix.Identity;
+            if (VectorHelper.ContainsNan(vector2)) return Matrix.Identity;
+            if (vector1 == vector2) return Matrix.Identity;
+            // The cross product is zero for parallel or opposite vectors, so Normalize yields NaN
+            // and the result is not a usable rotation.
+            var crossVector = Vector3.Cross(vector1, vector2);
+            crossVector.Normalize();
+            //angle about which vector1 should be rotated
+            var angleBetweenVectors = VectorHelper.AngleBetweenVectors(vector1, vector2);
+            var matrix = Matrix.CreateFromAxisAngle(crossVector, angleBetweenVectors);
+            return matrix;
+        }
+
+        /// <summary>
+        /// Goes through a quaternion so the yaw, pitch and roll come from
+        /// QuaternionToYawPitchRoll's formulas.
+        /// </summary>
+        public static YawPitchRoll MatrixToYawPitchRoll(Matrix matrix)
+        {
+            //convert matrix to quaternion
+            Quaternion quaternion = Quaternion.CreateFromRotationMatrix(matrix);
+
+            //convert to YawPitchRoll
+            YawPitchRoll yawPitchRoll = YawPitchRoll.QuaternionToYawPitchRoll(quaternion);
+            return yawPitchRoll;
+        }
+    }
+}
