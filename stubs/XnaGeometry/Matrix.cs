@@ -1,0 +1,84 @@
+// Stand-in for the outside math library (XnaGeometry in double, XNA in float): the members this
+// project calls, doing the real math in XNA's conventions: row vectors, right-handed, and A * B
+// applies A first.
+using System;
+#if XNA
+using Real = System.Single;
+namespace Microsoft.Xna.Framework
+#else
+using Real = System.Double;
+namespace XnaGeometry
+#endif
+{
+    [Serializable]
+    public struct Matrix
+    {
+        public Real M11, M12, M13, M14, M21, M22, M23, M24, M31, M32, M33, M34, M41, M42, M43, M44;
+
+        public static Matrix Identity { get { return new Matrix { M11 = 1, M22 = 1, M33 = 1, M44 = 1 }; } }
+
+        public static Matrix CreateTranslation(Vector3 position)
+        {
+            Matrix m = Identity;
+            m.M41 = position.X;
+            m.M42 = position.Y;
+            m.M43 = position.Z;
+            return m;
+        }
+
+        public static Matrix CreateRotationX(Real angle)
+        {
+            Real c = (Real)Math.Cos(angle), s = (Real)Math.Sin(angle);
+            return new Matrix { M11 = 1, M22 = c, M23 = s, M32 = -s, M33 = c, M44 = 1 };
+        }
+
+        public static Matrix CreateRotationY(Real angle)
+        {
+            Real c = (Real)Math.Cos(angle), s = (Real)Math.Sin(angle);
+            return new Matrix { M11 = c, M13 = -s, M22 = 1, M31 = s, M33 = c, M44 = 1 };
+        }
+
+        /// <summary>Turns counter-clockwise looking down the axis, which must be of unit length.</summary>
+        public static Matrix CreateFromAxisAngle(Vector3 axis, Real angle)
+        {
+            Real x = axis.X, y = axis.Y, z = axis.Z;
+            Real c = (Real)Math.Cos(angle), s = (Real)Math.Sin(angle), t = 1 - c;
+            return new Matrix
+            {
+                M11 = c + x * x * t, M12 = x * y * t + z * s, M13 = x * z * t - y * s,
+                M21 = x * y * t - z * s, M22 = c + y * y * t, M23 = y * z * t + x * s,
+                M31 = x * z * t + y * s, M32 = y * z * t - x * s, M33 = c + z * z * t,
+                M44 = 1
+            };
+        }
+
+        /// <summary>Roll about Z, then pitch about X, then yaw about Y.</summary>
+        public static Matrix CreateFromYawPitchRoll(Real yaw, Real pitch, Real roll)
+        {
+            return CreateFromAxisAngle(new Vector3(0, 0, 1), roll) * CreateRotationX(pitch) * CreateRotationY(yaw);
+        }
+
+        public static Matrix operator *(Matrix a, Matrix b)
+        {
+            return new Matrix
+            {
+                M11 = a.M11 * b.M11 + a.M12 * b.M21 + a.M13 * b.M31 + a.M14 * b.M41,
+                M12 = a.M11 * b.M12 + a.M12 * b.M22 + a.M13 * b.M32 + a.M14 * b.M42,
+                M13 = a.M11 * b.M13 + a.M12 * b.M23 + a.M13 * b.M33 + a.M14 * b.M43,
+                M14 = a.M11 * b.M14 + a.M12 * b.M24 + a.M13 * b.M34 + a.M14 * b.M44,
+                M21 = a.M21 * b.M11 + a.M22 * b.M21 + a.M23 * b.M31 + a.M24 * b.M41,
+                M22 = a.M21 * b.M12 + a.M22 * b.M22 + a.M23 * b.M32 + a.M24 * b.M42,
+                M23 = a.M21 * b.M13 + a.M22 * b.M23 + a.M23 * b.M33 + a.M24 * b.M43,
+                M24 = a.M21 * b.M14 + a.M22 * b.M24 + a.M23 * b.M34 + a.M24 * b.M44,
+                M31 = a.M31 * b.M11 + a.M32 * b.M21 + a.M33 * b.M31 + a.M34 * b.M41,
+                M32 = a.M31 * b.M12 + a.M32 * b.M22 + a.M33 * b.M32 + a.M34 * b.M42,
+                M33 = a.M31 * b.M13 + a.M32 * b.M23 + a.M33 * b.M33 + a.M34 * b.M43,
+                M34 = a.M31 * b.M14 + a.M32 * b.M24 + a.M33 * b.M34 + a.M34 * b.M44,
+                M41 = a.M41 * b.M11 + a.M42 * b.M21 + a.M43 * b.M31 + a.M44 * b.M41,
+                M42 = a.M41 * b.M12 + a.M42 * b.M22 + a.M43 * b.M32 + a.M44 * b.M42,
+                M43 = a.M41 * b.M13 + a.M42 * b.M23 + a.M43 * b.M33 + a.M44 * b.M43,
+                M44 = a.M41 * b.M14 + a.M42 * b.M24 + a.M43 * b.M34 + a.M44 * b.M44
+            };
+        }
+    }
+}
