@@ -7,7 +7,7 @@ namespace Functional
     /// Runs an action on each element for its side effects; nothing is returned, and elements of a
     /// value type are passed as copies.
     /// </summary>
-    public class ActionMaps
+    public static class ActionMaps
     {
 
         public static void Map<T>(T[] passMe1, Action<T> mapFunction)
@@ -45,7 +45,7 @@ namespace Functional
             }
         }
 
-        public static void Map<T>(List<T> modifyMe, Action<T> function)
+        public static void Map<T>(this List<T> modifyMe, Action<T> function)
         {
             for (int i = 0; i < modifyMe.Count; i++)
             {

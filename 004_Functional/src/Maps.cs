@@ -7,7 +7,7 @@ namespace Functional
     /// <summary>
     /// Maps always build and return a new array or list; inputs are not modified.
     /// </summary>
-    public class Maps
+    public static class Maps
     {
 
         // Zero input mappings
@@ -77,7 +77,7 @@ namespace Functional
 
         //One-to-one mapping:
 
-        public static TOut[] Map<TIn, TOut>(TIn[] inputs, Func<TIn, TOut> mapFunction)
+        public static TOut[] Map<TIn, TOut>(this TIn[] inputs, Func<TIn, TOut> mapFunction)
         {
 
             TOut[] results = new TOut[inputs.Length];
@@ -141,7 +141,7 @@ namespace Functional
         /// A new list is returned with one result per element in the same order; an empty input
         /// gives an empty list.
         /// </summary>
-        public static List<T2> Map<T1, T2>(List<T1> inList, Func<T1, T2> function)
+        public static List<T2> Map<T1, T2>(this List<T1> inList, Func<T1, T2> function)
         {
  
             List<T2> outList = new List<T2>();
