@@ -58,6 +58,42 @@ namespace XnaGeometry
             return CreateFromAxisAngle(new Vector3(0, 0, 1), roll) * CreateRotationX(pitch) * CreateRotationY(yaw);
         }
 
+#if XNA
+        public Vector3 Forward { get { return new Vector3(-M31, -M32, -M33); } }
+        public Vector3 Up { get { return new Vector3(M21, M22, M23); } }
+        public Vector3 Right { get { return new Vector3(M11, M12, M13); } }
+        public Vector3 Translation { get { return new Vector3(M41, M42, M43); } }
+
+        /// <summary>View from position toward target: the camera looks down its -Z.</summary>
+        public static Matrix CreateLookAt(Vector3 position, Vector3 target, Vector3 up)
+        {
+            Vector3 z = position - target;
+            z.Normalize();
+            Vector3 x = Vector3.Cross(up, z);
+            x.Normalize();
+            Vector3 y = Vector3.Cross(z, x);
+            return new Matrix
+            {
+                M11 = x.X, M12 = y.X, M13 = z.X,
+                M21 = x.Y, M22 = y.Y, M23 = z.Y,
+                M31 = x.Z, M32 = y.Z, M33 = z.Z,
+                M41 = -Vector3.Dot(x, position), M42 = -Vector3.Dot(y, position), M43 = -Vector3.Dot(z, position), M44 = 1
+            };
+        }
+
+        /// <summary>Depth runs from 0 at the near plane to 1 at the far one.</summary>
+        public static Matrix CreatePerspectiveFieldOfView(float fieldOfView, float aspectRatio, float nearPlaneDistance, float farPlaneDistance)
+        {
+            float yScale = 1 / (float)Math.Tan(fieldOfView / 2);
+            return new Matrix
+            {
+                M11 = yScale / aspectRatio, M22 = yScale,
+                M33 = farPlaneDistance / (nearPlaneDistance - farPlaneDistance), M34 = -1,
+                M43 = nearPlaneDistance * farPlaneDistance / (nearPlaneDistance - farPlaneDistance)
+            };
+        }
+#endif
+
         public static Matrix operator *(Matrix a, Matrix b)
         {
             return new Matrix
