@@ -59,4 +59,24 @@ namespace Microsoft.Xna.Framework
 
         public Rectangle(int x, int y, int width, int height) { X = x; Y = y; Width = width; Height = height; }
     }
+
+    public struct Ray
+    {
+        public Vector3 Position, Direction;
+
+        public Ray(Vector3 position, Vector3 direction) { Position = position; Direction = direction; }
+
+        /// <summary>The distance, in lengths of Direction, to where the ray enters the sphere; 0 from inside, null when it misses.</summary>
+        public float? Intersects(BoundingSphere sphere)
+        {
+            var offset = sphere.Center - Position;
+            float a = Vector3.Dot(Direction, Direction), b = Vector3.Dot(offset, Direction);
+            float c = Vector3.Dot(offset, offset) - sphere.Radius * sphere.Radius;
+            if (c <= 0) return 0;
+            float discriminant = b * b - a * c;
+            if (discriminant < 0) return null;
+            float distance = (b - (float)Math.Sqrt(discriminant)) / a;
+            return distance < 0 ? (float?)null : distance;
+        }
+    }
 }

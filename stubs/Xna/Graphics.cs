@@ -20,6 +20,15 @@ namespace Microsoft.Xna.Framework.Graphics
         public int X, Y, Width, Height;
 
         public float AspectRatio { get { return Width / (float)Height; } }
+
+        /// <summary>From a screen point and a depth of 0 (near plane) to 1 (far plane) back to the world.</summary>
+        public Vector3 Unproject(Vector3 source, Matrix projection, Matrix view, Matrix world)
+        {
+            var clip = new Vector3((source.X - X) / Width * 2 - 1, 1 - (source.Y - Y) / Height * 2, source.Z);
+            var inverse = Matrix.Invert(world * view * projection);
+            float w = clip.X * inverse.M14 + clip.Y * inverse.M24 + clip.Z * inverse.M34 + inverse.M44;
+            return Vector3.Transform(clip, inverse) / w;
+        }
     }
 
     public class GraphicsDevice

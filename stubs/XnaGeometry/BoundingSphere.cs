@@ -10,7 +10,7 @@ namespace XnaGeometry
 #endif
 {
     [Serializable]
-    public partial struct BoundingSphere
+    public struct BoundingSphere
     {
         public Vector3 Center;
         public Real Radius;

@@ -92,6 +92,44 @@ namespace XnaGeometry
                 M43 = nearPlaneDistance * farPlaneDistance / (nearPlaneDistance - farPlaneDistance)
             };
         }
+
+        /// <summary>Gauss-Jordan elimination with partial pivoting.</summary>
+        public static Matrix Invert(Matrix matrix)
+        {
+            var m = matrix;
+            double[,] a =
+            {
+                { m.M11, m.M12, m.M13, m.M14, 1, 0, 0, 0 },
+                { m.M21, m.M22, m.M23, m.M24, 0, 1, 0, 0 },
+                { m.M31, m.M32, m.M33, m.M34, 0, 0, 1, 0 },
+                { m.M41, m.M42, m.M43, m.M44, 0, 0, 0, 1 }
+            };
+            for (int column = 0; column < 4; column++)
+            {
+                int pivot = column;
+                for (int row = column + 1; row < 4; row++)
+                    if (Math.Abs(a[row, column]) > Math.Abs(a[pivot, column])) pivot = row;
+                for (int k = 0; k < 8; k++)
+                {
+                    double swap = a[column, k]; a[column, k] = a[pivot, k]; a[pivot, k] = swap;
+                }
+                double divisor = a[column, column];
+                for (int k = 0; k < 8; k++) a[column, k] /= divisor;
+                for (int row = 0; row < 4; row++)
+                {
+                    double factor = a[row, column];
+                    if (row != column)
+                        for (int k = 0; k < 8; k++) a[row, k] -= factor * a[column, k];
+                }
+            }
+            return new Matrix
+            {
+                M11 = (Real)a[0, 4], M12 = (Real)a[0, 5], M13 = (Real)a[0, 6], M14 = (Real)a[0, 7],
+                M21 = (Real)a[1, 4], M22 = (Real)a[1, 5], M23 = (Real)a[1, 6], M24 = (Real)a[1, 7],
+                M31 = (Real)a[2, 4], M32 = (Real)a[2, 5], M33 = (Real)a[2, 6], M34 = (Real)a[2, 7],
+                M41 = (Real)a[3, 4], M42 = (Real)a[3, 5], M43 = (Real)a[3, 6], M44 = (Real)a[3, 7]
+            };
+        }
 #endif
 
         public static Matrix operator *(Matrix a, Matrix b)
