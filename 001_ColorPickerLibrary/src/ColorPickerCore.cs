@@ -8,6 +8,7 @@ using Tensors;
 using XnaCamera;
 using XnaWorlds;
 using Pick;
+using Matrix = Microsoft.Xna.Framework.Matrix;
 
 namespace ColorPickerLibrary
 {
