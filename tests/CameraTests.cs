@@ -65,6 +65,8 @@ namespace Tests
             Assert.Equal(Camera.CameraMode.chase, camera.currentCameraMode);
             camera.SwitchCameraMode();
             Assert.Equal(Camera.CameraMode.orbit, camera.currentCameraMode);
+            camera.SwitchCameraMode();
+            Assert.Equal(Camera.CameraMode.free, camera.currentCameraMode);
             camera.SetProjectionMatrix(2f);
             Assert.Equal(camera.projectionMatrix.M22 / 2, camera.projectionMatrix.M11, 5);
         }
