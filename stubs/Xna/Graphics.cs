@@ -183,9 +183,7 @@ namespace Microsoft.Xna.Framework.Graphics
     {
         internal Array data;
 
-        protected Buffer(GraphicsDevice graphicsDevice, int count) { GraphicsDevice = graphicsDevice; Count = count; }
-
-        public GraphicsDevice GraphicsDevice { get; private set; }
+        protected Buffer(int count) { Count = count; }
 
         internal int Count { get; private set; }
 
@@ -200,14 +198,14 @@ namespace Microsoft.Xna.Framework.Graphics
 
     public class VertexBuffer : Buffer
     {
-        public VertexBuffer(GraphicsDevice graphicsDevice, Type vertexType, int vertexCount, BufferUsage usage) : base(graphicsDevice, vertexCount) { }
+        public VertexBuffer(GraphicsDevice graphicsDevice, Type vertexType, int vertexCount, BufferUsage usage) : base(vertexCount) { }
 
         public int VertexCount { get { return Count; } }
     }
 
     public class IndexBuffer : Buffer
     {
-        public IndexBuffer(GraphicsDevice graphicsDevice, Type indexType, int indexCount, BufferUsage usage) : base(graphicsDevice, indexCount) { }
+        public IndexBuffer(GraphicsDevice graphicsDevice, Type indexType, int indexCount, BufferUsage usage) : base(indexCount) { }
 
         public int IndexCount { get { return Count; } }
     }
