@@ -28,14 +28,10 @@ namespace Tests
         }
 
         [Fact]
-        public void MatrixToYawPitchRollGivesBackEachAngle()
+        public void MatrixToYawPitchRollGivesBackCombinedAngles()
         {
-            var yaw = MatrixHelper.MatrixToYawPitchRoll(YawPitchRoll.YawPitchRollToMatrix(new YawPitchRoll(0.5, 0, 0)));
-            Assert.Equal(new[] { 0.5, 0, 0 }, new[] { yaw.Yaw, yaw.Pitch, yaw.Roll }, new Close());
-            var pitch = MatrixHelper.MatrixToYawPitchRoll(YawPitchRoll.YawPitchRollToMatrix(new YawPitchRoll(0, 0.5, 0)));
-            Assert.Equal(new[] { 0, 0.5, 0 }, new[] { pitch.Yaw, pitch.Pitch, pitch.Roll }, new Close());
-            var roll = MatrixHelper.MatrixToYawPitchRoll(YawPitchRoll.YawPitchRollToMatrix(new YawPitchRoll(0, 0, 2.5)));
-            Assert.Equal(new[] { 0, 0, 2.5 }, new[] { roll.Yaw, roll.Pitch, roll.Roll }, new Close());
+            var back = MatrixHelper.MatrixToYawPitchRoll(YawPitchRoll.YawPitchRollToMatrix(new YawPitchRoll(-1, 0.6, 2)));
+            Assert.Equal(new[] { -1, 0.6, 2 }, new[] { back.Yaw, back.Pitch, back.Roll }, new Close());
         }
 
         [Fact]
@@ -55,6 +51,8 @@ namespace Tests
             var turned = Apply(m, new Vector3(2, 0, 0));
             Near(new Vector3(0, Math.Sqrt(2), Math.Sqrt(2)), turned);
             Assert.Equal(Matrix.Identity, MatrixHelper.CreateRotateFromVector1ToVector2(new Vector3(1, 2, 3), new Vector3(1, 2, 3)));
+            Assert.Equal(Matrix.Identity, MatrixHelper.CreateRotateFromVector1ToVector2(new Vector3(1, 0, 0), new Vector3(3, 0, 0)));
+            Near(new Vector3(0, -1, 0), Apply(MatrixHelper.CreateRotateFromVector1ToVector2(new Vector3(0, 1, 0), new Vector3(0, -1, 0)), new Vector3(0, 1, 0)));
             Assert.Equal(Matrix.Identity, MatrixHelper.CreateRotateFromVector1ToVector2(new Vector3(double.NaN, 0, 0), new Vector3(0, 1, 0)));
             var text = new PositionedString { text = "t", position = new Vector3(1, 2, 3) };
             var copy = PositionedString.Clone(text);

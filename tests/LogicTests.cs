@@ -53,6 +53,7 @@ namespace Tests
             Assert.Equal(new[] { 1, 2, 3 }, Set.Union(new[] { 1, 2 }, new[] { 2, 3 }));
             Assert.Equal(new[] { 1, 3 }, Set.SymmetricDifference(new[] { 1, 2 }, new[] { 2, 3 }));
             Assert.True(Set.IsSubSet(new[] { 2 }, new[] { 1, 2 }));
+            Assert.True(Set.IsSubSet(new int[0], new[] { 1 }));
             Assert.Equal(1, Doubles.MaxIndex(new List<double> { 1, 5, 5 }));
             Assert.Equal(4, Doubles.Mid(2, 6));
             Assert.Equal(new List<int> { 1, -1 }, Indexing.NamesToIndexes(new List<string> { "a", "b" }, new List<string> { "b", "z" }));

@@ -59,21 +59,21 @@ namespace Geometry
         //You'll need to read up on Quaternions to fully understand why.
         public static Double GetPitch(Double x, Double y, Double z, Double w)
         {
-            return Math.Atan2(2 * (y * z + w * x), w * w - x * x - y * y + z * z);
+            // Asin's argument is kept inside [-1, 1]: near ±90° a rounded quaternion can push it
+            // past ±1, where Asin would return NaN.
+            return Math.Asin(Math.Max(-1, Math.Min(1, 2 * (w * x - y * z))));
         }
         public static Double GetYaw(Double x, Double y, Double z, Double w)
         {
-            // Asin returns NaN when its argument drifts past ±1, as it can near ±90° for an
-            // unnormalized or rounded quaternion.
-            return Math.Asin(-2 * (x * z - w * y));
+            return Math.Atan2(2 * (x * z + w * y), w * w - x * x - y * y + z * z);
         }
         public static Double GetRoll(Double x, Double y, Double z, Double w)
         {
-            return Math.Atan2(2 * (x * y + w * z), w * w + x * x - y * y - z * z);
+            return Math.Atan2(2 * (x * y + w * z), w * w - x * x + y * y - z * z);
         }
 
         /// <summary>
-        /// Yaw is limited to [-π/2, π/2], while pitch and roll span (-π, π].
+        /// Pitch is limited to [-π/2, π/2], while yaw and roll span (-π, π].
         /// </summary>
         public static YawPitchRoll QuaternionToYawPitchRoll(Quaternion quaternion)
         {

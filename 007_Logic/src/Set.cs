@@ -16,7 +16,7 @@ namespace Logic
             // Duplicates in subSet count only once against superSet, and an empty subSet is a
             // subset of anything.
             bool[] res = Maps.Map(subSet, x => superSet.Contains(x));
-            return Folds.AllTrue(res);
+            return res.Length == 0 || Folds.AllTrue(res);
         }
 
         public static T[] Union<T>(T[] set1, T[] set2)
