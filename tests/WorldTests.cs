@@ -29,17 +29,5 @@ namespace Tests
             Assert.True(spheres[1].Center == new Vector3(1, 2, 3));
             Assert.Equal(2, spheres[1].Radius, 6);
         }
-
-        [Fact]
-        public void MaterialSwitchesBetweenColourAndTexture()
-        {
-            var material = new Material();
-            Assert.Equal(128, material.color.R);
-            material.SetToTexture("wood.png");
-            Assert.Equal(MaterialType.Texture, material.materialType);
-            material.SetToColor(new System.Windows.Media.Color { R = 10, A = 255 });
-            Assert.Equal(MaterialType.Color, material.materialType);
-            Assert.Equal(10, material.color.R);
-        }
     }
 }

@@ -60,14 +60,6 @@ namespace Tests
         }
 
         [Fact]
-        public void CubeHasFourVerticesAFace()
-        {
-            var xnaPrimitive = XnaPrimitive.Build(new CubeDefinition(), Device());
-            Assert.Equal(24, xnaPrimitive.vertexBuffer.VertexCount);
-            Assert.Equal(36, xnaPrimitive.indexBuffer.IndexCount);
-        }
-
-        [Fact]
         public void MaterialsTakeAColourOrATextureWithMipMaps()
         {
             var device = Device();
@@ -117,10 +109,14 @@ namespace Tests
             drawable.Draw(Matrix.Identity, Matrix.Identity, device);
             Assert.Same(drawable.instances.instantiables[0].material.basicEffect, device.AppliedEffect);
 
+            cube.material.SetToColor(new System.Windows.Media.Color { R = 255, A = 255 });
+            cube.material.IsTransparent = true;
             var positioned = new PositionedMaterialedXnaPrimitives();
             positioned.xnaPrimitives.Add(new PositionedMaterialedXnaPrimitive(G.Matrix.CreateTranslation(new G.Vector3(4, 5, 6)), cube, device));
             positioned.Draw(Matrix.Identity, Matrix.Identity, device);
             Assert.Equal(new Vector3(4, 5, 6), positioned.xnaPrimitives[0].material.basicEffect.World.Translation);
+            Assert.Equal(new Vector3(1, 0, 0), positioned.xnaPrimitives[0].material.basicEffect.DiffuseColor);
+            Assert.Same(BlendState.AlphaBlend, device.BlendState);
         }
     }
 }

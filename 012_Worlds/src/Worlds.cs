@@ -46,10 +46,7 @@ namespace Worlds
             bm.Frames.Add(BitmapFrame.Create(bitmapImage));
             bm.Save(stream);
 
-            // GetBuffer returns the whole underlying array, which can be longer than the encoded
-            // data; bytes past stream.Length are unused capacity, so callers should not assume the
-            // array length equals the image size.
-            return stream.GetBuffer();
+            return stream.ToArray();
         }
     }
 

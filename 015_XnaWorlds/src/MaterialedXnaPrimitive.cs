@@ -24,14 +24,9 @@ namespace XnaWorlds
         public XnaMaterial material;
         public XnaPrimitive meshPart;
 
-        /// <summary>
-        /// This path never loads a texture: materialType stays as the XnaMaterial constructor left
-        /// it.
-        /// </summary>
         public MaterialedXnaPrimitive(Worlds.Primitive primitive, GraphicsDevice graphicsDevice)
         {
-            material = new XnaMaterial(graphicsDevice);
-            material.color = Converters.UIColorToXnaColor(primitive.material.color);
+            material = new XnaMaterial(primitive.material, graphicsDevice);
 
             // mesh part
             meshPart = XnaPrimitive.Build(primitive.primitiveDefinition, graphicsDevice);

@@ -70,7 +70,6 @@ namespace XnaWorlds
         public void AddPrimitive(Primitive primitive, GraphicsDevice graphicsDevice)
         {
             MaterialedXnaPrimitive xp = new MaterialedXnaPrimitive(primitive, graphicsDevice);
-            xp.material = new XnaMaterial(primitive.material, graphicsDevice);
             instances.instantiables.Add(xp);
             instances.AddInstance(Matrix.Identity, xp);
             instances.selectedInstanceIndex = instances.instances.Count - 1;

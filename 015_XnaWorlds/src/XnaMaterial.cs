@@ -35,6 +35,7 @@ namespace XnaWorlds
         {
             basicEffect = new BasicEffect(graphicsDevice);
             basicEffect.EnableDefaultLighting();
+            IsTransparent = material.IsTransparent;
             // Any other material type sets neither a colour nor a texture.
             if(material.materialType == Worlds.MaterialType.Color)
             {
@@ -67,8 +68,9 @@ namespace XnaWorlds
             basicEffect.TextureEnabled = false;
             materialType = MaterialType.Color;
             color = inColor;
-            // ToVector3 drops alpha; the colour's alpha is not copied to basicEffect.Alpha here.
+            // ToVector3 drops alpha, so the colour's alpha goes to basicEffect.Alpha.
             basicEffect.DiffuseColor = color.ToVector3();
+            basicEffect.Alpha = color.A / 255f;
         }
 
         /// <summary>
