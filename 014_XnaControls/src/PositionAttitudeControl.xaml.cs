@@ -55,9 +55,11 @@ namespace XnaControls
             set
             {
                 // Each assignment can fire the child's Changed event, so one set may raise Changed
-                // more than once.
+                // more than once. The attitude is read first, since a listener may write the
+                // spinners back into value.
+                var attitude = value.attitude;
                 this.positionSelectedControl.Value = value.position;
-                this.rotateSelectedControl.Value = value.attitude;
+                this.rotateSelectedControl.Value = attitude;
             }
         }
         /// <summary>
