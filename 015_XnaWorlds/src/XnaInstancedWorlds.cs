@@ -26,8 +26,7 @@ namespace XnaWorlds
             for (int i = 0; i < world.primitiveInstances.instantiables.Count; i++)
             {
                 Primitive p = world.primitiveInstances.instantiables[i];
-                MaterialedXnaPrimitive mp = new MaterialedXnaPrimitive(p.primitiveDefinition, graphicsDevice);
-                mp.material = new XnaMaterial(p.material, graphicsDevice);
+                MaterialedXnaPrimitive mp = new MaterialedXnaPrimitive(p, graphicsDevice);
                 instances.instantiables.Add(mp);
             }
 
