@@ -51,7 +51,7 @@ namespace Tests
         }
 
         [Fact]
-        public void FreeModeMovesForwardAndModesCycle()
+        public void FreeModeMovesForwardChaseKeysShiftTheLookAndModesCycle()
         {
             var camera = new Camera();
             Hold(Keys.S, camera, 10);
@@ -63,6 +63,8 @@ namespace Tests
             Near(new Vector3(0, 0, -1.9f), Vector3.Transform(Vector3.Zero, camera.viewMatrix));
             camera.SwitchCameraMode();
             Assert.Equal(Camera.CameraMode.chase, camera.currentCameraMode);
+            Hold(Keys.D, camera, 1);
+            Assert.Equal(0, Vector3.Transform(new Vector3(0.2f, 0, 0), camera.viewMatrix).X, 4);
             camera.SwitchCameraMode();
             Assert.Equal(Camera.CameraMode.orbit, camera.currentCameraMode);
             camera.SwitchCameraMode();

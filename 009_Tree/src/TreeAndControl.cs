@@ -156,6 +156,7 @@ namespace Tree
         }
         public void Cut()
         {
+            if (SelectedNode == null) return;
             FireChanging();
             treeControl.SelectedItemChangedEventIsOn = false;
             // The round trip through the plain form yields new TreeNode objects. Later edits to
@@ -175,6 +176,7 @@ namespace Tree
         }
         public void Copy()
         {
+            if (SelectedNode == null) return;
             FireChanging();
             SerializableTreeNode<T> sr = SerializableTreeNode<T>.ToSerializable(SelectedNode);
             sr = Cloners.Clone(sr);
@@ -188,6 +190,7 @@ namespace Tree
         }
         public void Paste()
         {
+            if (clipBoard == null) return;
             FireChanging();
             treeControl.SelectedItemChangedEventIsOn = false;
             // Clones the clipboard on every paste, so pasting twice inserts two separate branches.

@@ -66,7 +66,7 @@ namespace Tree3
             if (result == MessageBoxResult.Yes)
             {
                 List<TreeNode<SceneNode>> all = treeAndControl.clipBoard.DepthFirst();
-                ActionMaps.Map(all, x => x.data.primitiveName = "");
+                ActionMaps.Map(all, x => { if (x.data != null) x.data.primitiveName = ""; });
             }
         }
         /// <summary>

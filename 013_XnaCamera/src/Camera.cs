@@ -95,7 +95,7 @@ namespace XnaCamera
         void HandleInput()
         {
             KeyboardState keys = Keyboard.GetState();
-            if (currentCameraMode == CameraMode.orbit)
+            if (currentCameraMode == CameraMode.orbit || currentCameraMode == CameraMode.chase)
             {
                 if (keys.IsKeyDown(Keys.D))
                 {

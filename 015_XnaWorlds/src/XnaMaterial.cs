@@ -88,9 +88,10 @@ namespace XnaWorlds
                     // 1.  Load the texture
                     Texture2D texture = Texture2D.FromStream(graphicsDevice, textureStream.BaseStream);
 
-                    texture = AddMipMaps(texture);
-
-                    return texture;
+                    Texture2D mippedTexture = AddMipMaps(texture);
+                    // AddMipMaps copies the image, so the decoded original is released here.
+                    texture.Dispose();
+                    return mippedTexture;
                 }
             }
             catch
@@ -213,7 +214,7 @@ namespace XnaWorlds
 
         ~XnaMaterial()
         {
-            Dispose(true);
+            Dispose(false);
         }
 
         public void Dispose()

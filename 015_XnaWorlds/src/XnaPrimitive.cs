@@ -66,7 +66,7 @@ namespace XnaWorlds
 
         ~XnaPrimitive()
         {
-            Dispose(true);
+            Dispose(false);
         }
 
         public void Dispose()

@@ -7,7 +7,7 @@ namespace Microsoft.Xna.Framework.Graphics
 {
     public enum SurfaceFormat { Color }
 
-    public class Texture2D
+    public class Texture2D : IDisposable
     {
         readonly byte[][] levels;
 
@@ -72,5 +72,8 @@ namespace Microsoft.Xna.Framework.Graphics
             for (int row = 0; row < area.Height; row++)
                 System.Buffer.BlockCopy(data, startIndex * size + row * area.Width * 4, levels[level], ((area.Y + row) * LevelWidth(level) + area.X) * 4, area.Width * 4);
         }
+
+        /// <summary>The levels live in managed memory, so there is nothing to release.</summary>
+        public void Dispose() { }
     }
 }
