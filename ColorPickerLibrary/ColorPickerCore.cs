@@ -35,7 +35,7 @@ namespace ColorPickerLibrary
 
         public string ColorToString(Color inColor)
         {
-            string tempString = inColor.R.ToString() + "," + inColor.G.ToString() + "," + inColor.B.ToString() + "," + inColor.A.ToString();
+            string decimalString = inColor.R.ToString() + "," + inColor.G.ToString() + "," + inColor.B.ToString() + "," + inColor.A.ToString();
 
             string rh = inColor.R.ToString("X");
             string gh = inColor.G.ToString("X");
@@ -50,7 +50,7 @@ namespace ColorPickerLibrary
             if (gh.Length == 1) { gh = "0" + gh; }
             if (bh.Length == 1) { bh = "0" + bh; }
 
-            return cameraKeys + tenSpaces + inColor.ToString() + tenSpaces + tempString + tenSpaces + "hex=" + rh + gh + bh;
+            return cameraKeys + tenSpaces + inColor.ToString() + tenSpaces + decimalString + tenSpaces + "hex=" + rh + gh + bh;
         }
 
         public string cameraKeys = "Camera Keys=A,W,S,D,I,K";
@@ -74,13 +74,13 @@ namespace ColorPickerLibrary
             // cubesPerSide - 1 intervals give cubesPerSide points per axis. With 8, centres run
             // from -1 to 1 in steps of 2/7, and colours below run from 0 to 1 in steps of 1/7.
             // Both grids share one index order, so Components[i] pairs a centre with its colour.
-            var interpolator = new Interpolator(-1.0, 1.0, cubesPerSide - 1);
-            var voxelVectors = Voxels.InterpolateVoxels(interpolator, interpolator, interpolator);
-            voxelCenters = Voxels.Map(voxelVectors, DoublesToVector3);
+            var centerInterpolator = new Interpolator(-1.0, 1.0, cubesPerSide - 1);
+            var centerDoubles = Voxels.InterpolateVoxels(centerInterpolator, centerInterpolator, centerInterpolator);
+            voxelCenters = Voxels.Map(centerDoubles, DoublesToVector3);
 
-            var interpolator2 = new Interpolator(0.0, 1.0, cubesPerSide - 1);
-            var voxelDoubles2 = Voxels.InterpolateVoxels(interpolator2, interpolator2, interpolator2);
-            voxelColors = Voxels.Map(voxelDoubles2, DoublesToVector3);
+            var colorInterpolator = new Interpolator(0.0, 1.0, cubesPerSide - 1);
+            var colorDoubles = Voxels.InterpolateVoxels(colorInterpolator, colorInterpolator, colorInterpolator);
+            voxelColors = Voxels.Map(colorDoubles, DoublesToVector3);
 
             var halfCube = (float)cubeSize / 2f;
             var extrema = new Vector3(halfCube, halfCube, halfCube);

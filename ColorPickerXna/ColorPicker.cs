@@ -51,12 +51,12 @@ namespace ColorPickerXna
         /// </summary>
         private static System.Windows.Media.Color XnaColorToMediaColor(Microsoft.Xna.Framework.Color color)
         {
-            var inst = new System.Windows.Media.Color();
-            inst.R = color.R;
-            inst.G = color.G;
-            inst.B = color.B;
-            inst.A = color.A;
-            return inst;
+            var mediaColor = new System.Windows.Media.Color();
+            mediaColor.R = color.R;
+            mediaColor.G = color.G;
+            mediaColor.B = color.B;
+            mediaColor.A = color.A;
+            return mediaColor;
         }
         public void InitLabel()
         {

@@ -11,8 +11,8 @@ namespace ColorPickerXna
         static void Main()
         {
             // Run blocks until the window closes.
-            ColorPicker test = new ColorPicker();
-            test.Run();
+            ColorPicker colorPicker = new ColorPicker();
+            colorPicker.Run();
         }
     }
 }

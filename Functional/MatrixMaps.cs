@@ -95,13 +95,13 @@ namespace Functional
 
             for (int i = 0; i < rows; i++)
             {
-                List<T2> tempList1 = new List<T2>();
-                List<T1> tempList0 = inMatrix[i];
+                List<T2> outRow = new List<T2>();
+                List<T1> inRow = inMatrix[i];
                 for (int j = 0; j < columns; j++)
                 {
-                    tempList1.Add(inFunction(tempList0[j]));
+                    outRow.Add(inFunction(inRow[j]));
                 }
-                outList.Add(tempList1);
+                outList.Add(outRow);
             }
 
             return outList;
@@ -122,13 +122,13 @@ namespace Functional
 
             for (int i = 0; i < rows; i++)
             {
-                List<T3> tempList1 = new List<T3>();
-                List<T1> tempList0 = inMatrix[i];
+                List<T3> outRow = new List<T3>();
+                List<T1> inRow = inMatrix[i];
                 for (int j = 0; j < columns; j++)
                 {
-                    tempList1.Add(inFunction(tempList0[j], inScalar));
+                    outRow.Add(inFunction(inRow[j], inScalar));
                 }
-                outList.Add(tempList1);
+                outList.Add(outRow);
             }
 
 
@@ -151,14 +151,14 @@ namespace Functional
 
             for (int i = 0; i < rowsM1; i++)
             {
-                List<T3> tempList2 = new List<T3>();
-                List<T1> tempList0 = inMatrix1[i];
-                List<T2> tempList1 = inMatrix2[i];
+                List<T3> outRow = new List<T3>();
+                List<T1> inRow1 = inMatrix1[i];
+                List<T2> inRow2 = inMatrix2[i];
                 for (int j = 0; j < columnsM1; j++)
                 {
-                    tempList2.Add(inFunction(tempList0[j], tempList1[j]));
+                    outRow.Add(inFunction(inRow1[j], inRow2[j]));
                 }
-                outList.Add(tempList2);
+                outList.Add(outRow);
             }
 
 

@@ -40,9 +40,9 @@ namespace Tensors
             tensor.SetComponent(IndexesToArray(rowIndex, colIndex), component);
         }
 
-        public int[] IndexesToArray(int totalRows, int totalColumns)
+        public int[] IndexesToArray(int rowIndex, int colIndex)
         {
-            return new int[] { totalRows, totalColumns };
+            return new int[] { rowIndex, colIndex };
         }
 
         // Convenience

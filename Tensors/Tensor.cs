@@ -95,14 +95,14 @@ namespace Tensors
         /// </summary>
         public static int ComponentIndex(int[] indexes, int[] inComponentsPerDimension)
         {
-            int totalU = 0;
+            int componentIndex = 0;
             int mulTerm = 1;
             for(int i = indexes.Length - 1; i >= 0; --i)
             {
-                totalU += mulTerm * indexes[i];
+                componentIndex += mulTerm * indexes[i];
                 mulTerm *= inComponentsPerDimension[i];
             }
-            return totalU;
+            return componentIndex;
         }
 
         /// <summary>

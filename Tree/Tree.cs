@@ -38,8 +38,8 @@ namespace Tree
         /// </summary>
         public List<string> Names()
         {
-            List<TreeNode<T>> yy = DepthFirst();
-            return Maps.Map(yy, x => x.name);
+            List<TreeNode<T>> nodes = DepthFirst();
+            return Maps.Map(nodes, x => x.name);
         }
         public List<TreeNode<T>> DepthFirst()
         {

@@ -38,26 +38,26 @@ namespace Tree3
         /// A negative index means nothing is selected, so the shown tree stays as it is, but the
         /// primitive list is still refreshed.
         /// </summary>
-        void combo1_SelectionChanged(int obj)
+        void combo1_SelectionChanged(int index)
         {
-            if (obj >= 0)
+            if (index >= 0)
             {
-                content1.Content = sceneTrees[obj];
+                content1.Content = sceneTrees[index];
             }
             UpdatePrimitiveCombo();
         }
 
-        void combo1_Rename(int arg1, string arg2)
+        void combo1_Rename(int index, string newName)
         {
-            sceneTrees[arg1].name = arg2;
+            sceneTrees[index].name = newName;
         }
 
         /// <summary>
         /// After a removal the first remaining tree is shown, or nothing when the list is empty.
         /// </summary>
-        void combo1_Delete(int obj)
+        void combo1_Delete(int index)
         {
-            sceneTrees.RemoveAt(obj);
+            sceneTrees.RemoveAt(index);
             if (sceneTrees.Count > 0)
             {
                 content1.Content = sceneTrees[0];
@@ -72,10 +72,10 @@ namespace Tree3
         /// A new tree is wired up exactly like the ones built in SetToTrees, so events from every
         /// tree reach the listeners of this control.
         /// </summary>
-        void combo1_New(string obj)
+        void combo1_New(string newName)
         {
             SceneTree sceneTree = new SceneTree();
-            sceneTree.name = obj;
+            sceneTree.name = newName;
             sceneTrees.Add(sceneTree);
             content1.Content = sceneTree;
             sceneTree.PositionChanged += sceneTree_PositionChanged;
