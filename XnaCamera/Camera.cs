@@ -143,17 +143,11 @@ namespace XnaCamera
             {
                 if (keys.IsKeyDown(Keys.A))
                 {
-                    if (currentCameraMode == CameraMode.chase)
-                        yaw += attitudeIncrement;
-                    else
-                        yaw += attitudeIncrement;
+                    yaw += attitudeIncrement;
                 }
                 if (keys.IsKeyDown(Keys.D))
                 {
-                    if (currentCameraMode == CameraMode.chase)
-                        yaw += -attitudeIncrement;
-                    else
-                        yaw += -attitudeIncrement;
+                    yaw += -attitudeIncrement;
                 }
                 if (keys.IsKeyDown(Keys.I))
                 {
