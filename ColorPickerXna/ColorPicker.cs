@@ -80,9 +80,7 @@ namespace ColorPickerXna
         }
         public static Control XnaWindowToControl(Microsoft.Xna.Framework.Game inGame)
         {
-            IntPtr Handle = inGame.Window.Handle;
-            var ctrl = Control.FromHandle(Handle);
-            return ctrl;
+            return Control.FromHandle(inGame.Window.Handle);
         }
 
 

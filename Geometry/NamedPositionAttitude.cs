@@ -38,12 +38,11 @@ namespace Geometry
         }
 
         /// <summary>
-        /// Upcasts and reuses the base conversion, because the name does not affect the matrix.
+        /// Reuses the base conversion, because the name does not affect the matrix.
         /// </summary>
         public static Matrix NamedPositionAttitudeToMatrix(NamedPositionAttitude positionAttitude)
         {
-            PositionAttitude positionAttitudeL = positionAttitude;
-            return PositionAttitude.PositionAttitudeToMatrix(positionAttitudeL);
+            return PositionAttitude.PositionAttitudeToMatrix(positionAttitude);
         }
     }
 }

@@ -150,7 +150,7 @@ namespace Tree
         {
             FireChanging();
             treeControl.SelectedItemChangedEventIsOn = false;
-            TreeNode<T> x = TreeHelper.AddSibling(SelectedNode);
+            TreeHelper.AddSibling(SelectedNode);
             treeControl.SelectedItemChangedEventIsOn = true;
             Changed();
         }
@@ -221,7 +221,7 @@ namespace Tree
         {
             FireChanging();
             treeControl.SelectedItemChangedEventIsOn = false;
-            TreeNode<T> x = TreeHelper.InsertSibling(SelectedNode);
+            TreeHelper.InsertSibling(SelectedNode);
             treeControl.SelectedItemChangedEventIsOn = true;
             Changed();
         }

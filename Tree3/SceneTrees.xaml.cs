@@ -110,8 +110,7 @@ namespace Tree3
         public void UpdatePrimitiveCombo()
         {
             List<string> names = GetAllPrimitiveNames();
-            string[] xnames = Cloners.Clone(names).ToArray();
-            List<string> outnames = xnames.ToList();
+            List<string> outnames = Cloners.Clone(names);
             outnames.Add("no shape");
             // Only the selected tree's combo is refilled; other trees get their list when they
             // become selected.

@@ -103,7 +103,7 @@ namespace Worlds
             return
                 primitiveInstances.instances
                 .Map(x => new BoundingSphere(x.instance.position,
-                            (double)(float)x.instantiable.primitiveDefinition.BoundingSphereRadius)).ToArray();
+                            x.instantiable.primitiveDefinition.BoundingSphereRadius)).ToArray();
         }
 
         public void AddPrimitive(PrimitiveDefinition definition, Material material)
