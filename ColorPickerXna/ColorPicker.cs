@@ -71,7 +71,7 @@ namespace ColorPickerXna
             label.Dock = DockStyle.Bottom;
             // Height of 15 pixels is enough for a single line of text.
             label.Height = 15;
-            label.Text = "Camera Keys=A,W,S,D,I,K";
+            label.Text = colorPickerCore.cameraKeys;
         }
         public static Form XnaWindowToForm(Microsoft.Xna.Framework.Game inGame)
         {
